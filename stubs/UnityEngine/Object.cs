@@ -2,6 +2,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine.SceneManagement;
 
 namespace UnityEngine
@@ -83,6 +84,7 @@ namespace UnityEngine
             }
             return null;
         }
+        public T[] GetComponents<T>() where T : class { return components.OfType<T>().ToArray(); }
 
         internal void DestroyNow()
         {

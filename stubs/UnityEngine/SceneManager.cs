@@ -105,7 +105,7 @@ namespace UnityEngine.SceneManagement
 
         static List<MonoBehaviour> ActiveBehaviours()
         {
-            return objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<MonoBehaviour>()).ToList();
+            return objects.Where(o => o.activeInHierarchy).SelectMany(o => o.GetComponents<MonoBehaviour>()).ToList();
         }
 
         // Unity's messages are found by name whatever their access.
