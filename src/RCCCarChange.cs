@@ -42,7 +42,7 @@ public class RCCCarChange : MonoBehaviour
             instence = this;
         }
         // The saved value must be below vehicles.Length, since it indexes objects and TruckPrice.
-        activeObjectIdx = PlayerPrefs.GetInt("Bike");
+        activeObjectIdx = PlayerPrefs.GetInt("Truck");
         objects = new GameObject[vehicles.Length];
         for (int i = 0; i < vehicles.Length; i++)
         {

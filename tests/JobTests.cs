@@ -169,6 +169,9 @@ public class JobTests
         Assert.Contains("PriceImage1", Shown);
         Assert.Contains("Select", Shown);
         Assert.Contains("CoinTxt: 90", Shown);
+        Taps("Next", "SelectMethod", "Next", "PlayBtn");
+        Assert.Equal("== TruckSelection", Shown[0]);
+        Assert.Contains("PriceText: 1500", Shown);
     }
 
     [Fact]
