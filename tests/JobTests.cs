@@ -330,9 +330,9 @@ public class JobTests
     {
         Load(3);
         var camera = Find("Main Camera").transform;
-        GameManager.instence.TruckManager.transform.position = new Vector3(10, 2, 0);
+        GameManager.instence.TruckManager.transform.position = new Vector3(10, 2, 5);
         Taps("ChangeCamera 30");
-        Assert.Equal(new[] { 10f, 7f, -10f, 27f, 0f }, new[] { camera.position.x, camera.position.y, camera.position.z, camera.eulerAngles.x, camera.eulerAngles.y }.Select(v => MathF.Round(v)));
+        Assert.Equal(new[] { 10f, 7f, -10f, 18f, 0f }, new[] { camera.position.x, camera.position.y, camera.position.z, camera.eulerAngles.x, camera.eulerAngles.y }.Select(v => MathF.Round(v)));
         Assert.Contains("Main Camera: field of view 30.2", Shown);
         Taps("ChangeCam Second Camera");
         Assert.Contains("Second Camera: field of view 60", Shown);
