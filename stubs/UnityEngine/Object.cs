@@ -49,7 +49,7 @@ namespace UnityEngine
     {
         public string name;
         public string tag = "Untagged";
-        public bool activeSelf = true;
+        internal bool activeSelf = true;
         public Transform transform;
         internal List<Component> components = new List<Component>();
 
