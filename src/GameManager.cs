@@ -105,7 +105,8 @@ public class GameManager : MonoBehaviour
         GamePlayPenal.SetActive(false);
         PausePenal.SetActive(true);
         SoundManager.instence.BG.Stop();
-        Invoke("CallAds", 0.5f);
+        // Invoke runs on scaled time, which stops at 0, so the pause ad is shown at once.
+        CallAds();
         Time.timeScale = 0;
     }
     public void ResumeFn()

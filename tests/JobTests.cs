@@ -229,21 +229,18 @@ public class JobTests
     }
 
     [Fact]
-    public void PauseStopsTimeAndResumeBringsAnAd()
+    public void PauseStopsTimeAndShowsAnAdWhilePaused()
     {
         Play(("Music", 1));
         Taps("PauseFn");
         Assert.Contains("PausePenal", Shown);
         Assert.Contains("BG: volume 1", Shown);
         Assert.Equal(0, Time.timeScale);
-        Assert.Equal(0, Ads("video"));
-        Host.Tap("ResumeFn");
-        Host.Run(0.4f);
+        Assert.Equal(1, Ads("video"));
+        Taps("ResumeFn");
         Assert.Contains("GamePlayPenal", Shown);
         Assert.Contains("BG: volume 1, playing", Shown);
         Assert.Equal(1, Time.timeScale);
-        Assert.Equal(0, Ads("video"));
-        Host.Run(0.2f);
         Assert.Equal(1, Ads("video"));
     }
 
