@@ -20,8 +20,8 @@ public class LevelSelection : MonoBehaviour
     void Start()
     {
         Time.timeScale = 1;
-        // -1 means never sleep, which keeps the screen on.
-        Screen.sleepTimeout = -1;
+        // Never sleeping keeps the screen on.
+        Screen.sleepTimeout = SleepTimeout.NeverSleep;
         CoinTxt.text = PlayerPrefs.GetInt("Coins").ToString();
 
 

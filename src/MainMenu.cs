@@ -24,7 +24,7 @@ public class MainMenu : MonoBehaviour
     void Start()
     {
         Time.timeScale = 1;
-        Screen.sleepTimeout = -1;
+        Screen.sleepTimeout = SleepTimeout.NeverSleep;
         CoinTxt.text = PlayerPrefs.GetInt("Coins").ToString();
 
         //Add Music

@@ -51,6 +51,11 @@ namespace UnityEngine
         public static int sleepTimeout;
     }
 
+    public static class SleepTimeout
+    {
+        public const int NeverSleep = -1;
+    }
+
     public class AsyncOperation
     {
         public bool allowSceneActivation = true;
