@@ -130,7 +130,7 @@ public static class Scenes
                 coin.AddComponent<MeshRenderer>();
                 coin.AddComponent<RotateImg>().Yspeed = 2;
             }
-            Add<Check1>("Water", holder).gameObject.AddComponent<Collider>();
+            Add<LevelFailTrigger>("Water", holder).gameObject.AddComponent<Collider>();
         }
         manager.TruckManager = Make("TruckManager");
         for (int i = 1; i <= 3; i++)

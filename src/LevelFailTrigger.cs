@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class Check1 : MonoBehaviour
+public class LevelFailTrigger : MonoBehaviour
 {
     // Start is called before the first frame update
     void Start() {  }
